@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using uFrame.Kernel;
 
@@ -12,6 +13,13 @@ namespace MatchThree
 		public override void KernelLoaded()
 		{
 			base.KernelLoaded();
+			// When the intro ends, the main menu takes over: the intro is unloaded and the
+			// category select screen is requested.
+			this.OnEvent<IntroFinishedEvent>().Subscribe(_ =>
+			{
+				Publish(new UnloadSceneCommand { SceneName = "IntroScene" });
+				Publish(new RequestMainMenuScreenCommand { ScreenType = typeof(CategorySelectScreenViewModel) });
+			});
 			Publish(new AssetLoadedEvent());
 		}
 

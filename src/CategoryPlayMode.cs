@@ -1,0 +1,10 @@
+namespace MatchThree
+{
+    /// <summary>
+    /// How a category's levels are played.
+    /// </summary>
+    public enum CategoryPlayMode
+    {
+        Normal,
+    }
+}

@@ -1,0 +1,9 @@
+namespace MatchThree
+{
+    /// <summary>
+    /// Settings of the intro scene.
+    /// </summary>
+    public class IntroSceneSettings
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using uFrame.MVVM;
+
+namespace MatchThree
+{
+    /// <summary>
+    /// Command raised by a view with its view model as Sender.
+    /// </summary>
+    public class LevelSelectCommand : ViewModelCommand
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace MatchThree
+{
+    /// <summary>
+    /// Settings of the main menu scene.
+    /// </summary>
+    public class MainMenuSceneSettings
+    {
+    }
+}
