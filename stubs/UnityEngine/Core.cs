@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine), not the engine: objects, game objects, components and
-// transforms, with Instantiate copying serialized fields as Unity's serializer does. Called members only.
+// transforms, with Instantiate copying serialized fields as Unity's serializer does.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,15 +13,14 @@ namespace UnityEngine
         public string name;
         internal bool destroyed;
 
-        /// <summary>Clones the hierarchy under parent; serialized fields that point into it point into the clone.</summary>
+        /// <summary>Clones the hierarchy under parent; public and [SerializeField] fields are copied, pointing into the clone where they pointed into the original.</summary>
         public static GameObject Instantiate(GameObject original, Transform parent)
         {
             var map = new Dictionary<object, object>();
             var clone = Copy(original, parent, map);
             clone.name = original.name + "(Clone)";
-            foreach (var pair in map)
+            foreach (var pair in map.Where(p => p.Key is Component && !(p.Key is Transform)))
             {
-                if (pair.Key is Transform || !(pair.Key is Component)) continue;
                 for (var type = pair.Key.GetType(); type != typeof(Component); type = type.BaseType)
                 {
                     foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -42,14 +41,8 @@ namespace UnityEngine
             copy.transform.SetParent(parent);
             map[source] = copy;
             map[source.transform] = copy.transform;
-            foreach (var component in source.components.Where(c => !(c is Transform)))
-            {
-                map[component] = copy.AddComponent(component.GetType());
-            }
-            foreach (var child in source.transform.children.ToList())
-            {
-                Copy(child.gameObject, copy.transform, map);
-            }
+            foreach (var component in source.components.Where(c => !(c is Transform))) map[component] = copy.AddComponent(component.GetType());
+            foreach (var child in source.transform.children) Copy(child.gameObject, copy.transform, map);
             return copy;
         }
 
@@ -75,34 +68,22 @@ namespace UnityEngine
         static int _count;
         internal readonly int id = ++_count;
         internal readonly List<Component> components = new List<Component>();
+        internal readonly string scene = Player.building;
 
         public GameObject(string name)
         {
             this.name = name;
             transform = (Transform)AddComponent(typeof(Transform));
-            scene = Player.building;
             if (scene != null) Player.roots.Add(this);
         }
 
-        internal string scene;
         public Transform transform { get; }
         public bool activeSelf { get; private set; } = true;
-        public GameObject gameObject { get { return this; } }
-
-        public bool activeInHierarchy
-        {
-            get { return activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
-        }
-
-        public void SetActive(bool value)
-        {
-            activeSelf = value;
-        }
-
-        public T AddComponent<T>() where T : Component
-        {
-            return (T)AddComponent(typeof(T));
-        }
+        public GameObject gameObject => this;
+        public bool activeInHierarchy => activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        public void SetActive(bool value) => activeSelf = value;
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+        public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
         internal Component AddComponent(Type type)
         {
@@ -111,53 +92,36 @@ namespace UnityEngine
             components.Add(component);
             return component;
         }
-
-        public T GetComponent<T>()
-        {
-            return components.OfType<T>().FirstOrDefault();
-        }
     }
 
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
-        public Transform transform { get { return gameObject.transform; } }
-
-        public T GetComponent<T>()
-        {
-            return gameObject.GetComponent<T>();
-        }
+        public Transform transform => gameObject.transform;
+        public T GetComponent<T>() => gameObject.GetComponent<T>();
     }
 
     public class Transform : Component
     {
         internal readonly List<Transform> children = new List<Transform>();
         public Transform parent { get; private set; }
-        public int childCount { get { return children.Count; } }
+        public int childCount => children.Count;
+        public Transform GetChild(int index) => children[index];
 
-        public Transform GetChild(int index)
-        {
-            return children[index];
-        }
-
-        /// <summary>A null parent only detaches: scene roots are the objects a scene builder makes.</summary>
+        /// <summary>A null parent only detaches: scene roots are the objects that a scene's builder makes.</summary>
         public void SetParent(Transform value)
         {
             if (parent != null) parent.children.Remove(this);
             else Player.roots.Remove(gameObject);
             parent = value;
-            if (value != null) value.children.Add(this);
+            value?.children.Add(this);
         }
     }
 
     public class MonoBehaviour : Component
     {
         internal bool awoken, started;
-
-        public Coroutine StartCoroutine(IEnumerator routine)
-        {
-            return Player.StartCoroutine(this, routine);
-        }
+        public Coroutine StartCoroutine(IEnumerator routine) => Player.StartCoroutine(this, routine);
     }
 
     /// <summary>A running coroutine: yield null waits a frame, WaitForSeconds game time, a nested IEnumerator runs to its end.</summary>

@@ -27,15 +27,8 @@ namespace UnityEngine
             finally { building = null; }
         }
 
-        public static void UnloadScene(string name)
-        {
-            foreach (var root in roots.Where(r => r.scene == name).ToList()) Object.Destroy(root);
-        }
-
-        public static IEnumerable<GameObject> SceneRoots(string name)
-        {
-            return roots.Where(r => r.scene == name);
-        }
+        public static IEnumerable<GameObject> SceneRoots(string name) => roots.Where(r => r.scene == name);
+        public static void UnloadScene(string name) => SceneRoots(name).ToList().ForEach(Object.Destroy);
 
         internal static object Call(object target, string method)
         {
@@ -56,17 +49,10 @@ namespace UnityEngine
 
         static IEnumerable<GameObject> Active(IEnumerable<GameObject> objects)
         {
-            foreach (var gameObject in objects.Where(o => o.activeSelf).ToList())
-            {
-                yield return gameObject;
-                foreach (var child in Active(gameObject.transform.children.Select(c => c.gameObject))) yield return child;
-            }
+            return objects.Where(o => o.activeSelf).ToList().SelectMany(o => Active(o.transform.children.Select(c => c.gameObject)).Prepend(o));
         }
 
-        static List<MonoBehaviour> Behaviours()
-        {
-            return Active(roots).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
-        }
+        static List<MonoBehaviour> Behaviours() => Active(roots).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
         /// <summary>One frame: Awake then Start for what became active, Update, coroutines, then time moves on.</summary>
         public static void Frame()
@@ -86,10 +72,7 @@ namespace UnityEngine
                 }
             }
             foreach (var behaviour in Behaviours().Where(b => b.gameObject.activeInHierarchy)) Call(behaviour, "Update");
-            foreach (var coroutine in _coroutines.ToList())
-            {
-                if (!coroutine.Step()) _coroutines.Remove(coroutine);
-            }
+            _coroutines.RemoveAll(c => !c.Step());
             Input.down = KeyCode.None;
             Time.time += Time.deltaTime;
         }
@@ -99,30 +82,25 @@ namespace UnityEngine
             for (var frames = (int)Math.Round(seconds / Time.deltaTime); frames > 0; frames--) Frame();
         }
 
-        public static GameObject Find(int id)
-        {
-            return Active(roots).FirstOrDefault(o => o.id == id);
-        }
-
         /// <summary>Every active object of the loaded scenes, depth first: [N] Name, a Text's text, an Image's alpha and fill.</summary>
         public static string Screen()
         {
             var screen = new StringBuilder();
-            foreach (var root in roots) Print(root, 0, screen);
+            foreach (var gameObject in Active(roots))
+            {
+                var depth = 0;
+                for (var parent = gameObject.transform.parent; parent != null; parent = parent.parent) depth++;
+                screen.Append(' ', depth * 2).Append('[').Append(gameObject.id).Append("] ").Append(gameObject.name);
+                var text = gameObject.GetComponent<UI.Text>();
+                if (text != null) screen.Append(" \"").Append(text.text?.Replace("\n", "\\n")).Append('"');
+                var image = gameObject.GetComponent<UI.Image>();
+                if (image != null) screen.AppendFormat(CultureInfo.InvariantCulture, " alpha={0:0.00} fill={1:0.00}", image.color.a, image.fillAmount);
+                screen.AppendLine();
+            }
             return screen.ToString();
         }
 
-        static void Print(GameObject gameObject, int depth, StringBuilder screen)
-        {
-            if (!gameObject.activeSelf) return;
-            screen.Append(' ', depth * 2).Append('[').Append(gameObject.id).Append("] ").Append(gameObject.name);
-            var text = gameObject.GetComponent<UI.Text>();
-            if (text != null) screen.Append(" \"").Append(text.text?.Replace("\n", "\\n")).Append('"');
-            var image = gameObject.GetComponent<UI.Image>();
-            if (image != null) screen.AppendFormat(CultureInfo.InvariantCulture, " alpha={0:0.00} fill={1:0.00}", image.color.a, image.fillAmount);
-            screen.AppendLine();
-            foreach (var child in gameObject.transform.children) Print(child.gameObject, depth + 1, screen);
-        }
+        public static GameObject Find(int id) => Active(roots).First(o => o.id == id);
 
         /// <summary>Loads the scene named (IntroScene when none is), then runs commands until the input ends or quit.</summary>
         public static void Run(string[] args, TextReader input, TextWriter output)
@@ -132,23 +110,20 @@ namespace UnityEngine
             while ((line = input.ReadLine()) != null && line.Trim() != "quit")
             {
                 var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-                if (words.Length == 0) continue;
                 try
                 {
-                    var target = words[0] == "click" || words[0] == "drag" ? Find(int.Parse(words[1])) : null;
-                    if (target == null && words[0] != "wait" && words[0] != "key") throw new FormatException();
                     switch (words[0])
                     {
                         case "wait":
                             Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
                             break;
                         case "click":
-                            target.GetComponent<UI.Button>()?.onClick.Invoke();
+                            Find(int.Parse(words[1])).GetComponent<UI.Button>()?.onClick.Invoke();
                             Frame();
                             break;
                         case "drag":
                             var drag = new EventSystems.PointerEventData { delta = new Vector2(float.Parse(words[2], CultureInfo.InvariantCulture), 0) };
-                            foreach (var handler in target.components.OfType<EventSystems.IEndDragHandler>()) handler.OnEndDrag(drag);
+                            foreach (var handler in Find(int.Parse(words[1])).components.OfType<EventSystems.IEndDragHandler>()) handler.OnEndDrag(drag);
                             Frame();
                             break;
                         case "key":
@@ -159,9 +134,9 @@ namespace UnityEngine
                             throw new FormatException();
                     }
                 }
-                catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
+                catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is InvalidOperationException)
                 {
-                    output.WriteLine("? " + line + ": commands are wait S, click N, drag N DX, key NAME, quit; N an active object's number");
+                    output.WriteLine("? " + line + ": the commands are wait S, click N, drag N DX, key NAME and quit; N is an object's number");
                     continue;
                 }
                 output.WriteLine("> " + line);

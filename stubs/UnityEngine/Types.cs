@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine), not the engine: the value types, assets, time, input,
-// attributes and player record that the project's scripts call.
+// attributes, UI components and player record that the project's scripts call.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,13 +10,7 @@ namespace UnityEngine
     {
         public float r, g, b, a;
 
-        public Color(float r, float g, float b, float a)
-        {
-            this.r = r;
-            this.g = g;
-            this.b = b;
-            this.a = a;
-        }
+        public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
         public static Color Lerp(Color from, Color to, float t)
         {
@@ -28,29 +22,20 @@ namespace UnityEngine
     public struct Vector2
     {
         public float x, y;
-
-        public Vector2(float x, float y)
-        {
-            this.x = x;
-            this.y = y;
-        }
+        public Vector2(float x, float y) { this.x = x; this.y = y; }
     }
 
     /// <summary>Game time: each frame advances a fixed step, so runs are the same every time.</summary>
     public static class Time
     {
-        public static float deltaTime { get { return 0.02f; } }
+        public static float deltaTime => 0.02f;
         internal static float time;
     }
 
     public class WaitForSeconds
     {
         internal readonly float seconds;
-
-        public WaitForSeconds(float seconds)
-        {
-            this.seconds = seconds;
-        }
+        public WaitForSeconds(float seconds) => this.seconds = seconds;
     }
 
     public enum KeyCode { None, Escape }
@@ -58,35 +43,17 @@ namespace UnityEngine
     public static class Input
     {
         internal static KeyCode down;
-
-        public static bool GetKeyDown(KeyCode key)
-        {
-            return down == key;
-        }
+        public static bool GetKeyDown(KeyCode key) => down == key;
     }
 
-    public class ScriptableObject : Object
-    {
-    }
-
-    public class CanvasGroup : Component
-    {
-    }
-
-    public class SerializeField : Attribute
-    {
-    }
-
-    public class HideInInspector : Attribute
-    {
-    }
+    public class ScriptableObject : Object { }
+    public class CanvasGroup : Component { }
+    public class SerializeField : Attribute { }
+    public class HideInInspector : Attribute { }
 
     public static class Resources
     {
-        public static T Load<T>(string path) where T : Object
-        {
-            return Player.Assets.TryGetValue(path, out var asset) ? asset as T : null;
-        }
+        public static T Load<T>(string path) where T : Object => Player.Assets.TryGetValue(path, out var asset) ? asset as T : null;
     }
 
     /// <summary>The player's record: in memory, filled at first use from PlayerPrefs.txt (lines key=value) when it exists.</summary>
@@ -100,8 +67,7 @@ namespace UnityEngine
             {
                 if (_values != null) return _values;
                 _values = new Dictionary<string, int>();
-                if (!File.Exists("PlayerPrefs.txt")) return _values;
-                foreach (var line in File.ReadAllLines("PlayerPrefs.txt"))
+                foreach (var line in File.Exists("PlayerPrefs.txt") ? File.ReadAllLines("PlayerPrefs.txt") : new string[0])
                 {
                     var pair = line.Split('=', 2);
                     if (pair.Length == 2 && int.TryParse(pair[1], out var value)) _values[pair[0].Trim()] = value;
@@ -110,15 +76,8 @@ namespace UnityEngine
             }
         }
 
-        public static int GetInt(string key, int defaultValue = 0)
-        {
-            return Values.TryGetValue(key, out var value) ? value : defaultValue;
-        }
-
-        public static void SetInt(string key, int value)
-        {
-            Values[key] = value;
-        }
+        public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out var value) ? value : defaultValue;
+        public static void SetInt(string key, int value) => Values[key] = value;
     }
 }
 
@@ -126,9 +85,7 @@ namespace UnityEngine.Serialization
 {
     public class FormerlySerializedAsAttribute : Attribute
     {
-        public FormerlySerializedAsAttribute(string oldName)
-        {
-        }
+        public FormerlySerializedAsAttribute(string oldName) { }
     }
 }
 
@@ -160,27 +117,15 @@ namespace UnityEngine.UI
 
     public class Button : Component
     {
+        /// <summary>Listeners are added at run time, as Unity's are: a clone gets none of the original's.</summary>
         public ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
 
-        /// <summary>Listeners added at run time, as Unity's are: a clone gets none of the original's.</summary>
         public class ButtonClickedEvent
         {
             readonly List<Action> _listeners = new List<Action>();
-
-            public void AddListener(Action call)
-            {
-                _listeners.Add(call);
-            }
-
-            public void RemoveListener(Action call)
-            {
-                _listeners.Remove(call);
-            }
-
-            public void Invoke()
-            {
-                foreach (var call in _listeners.ToArray()) call();
-            }
+            public void AddListener(Action call) => _listeners.Add(call);
+            public void RemoveListener(Action call) => _listeners.Remove(call);
+            public void Invoke() { foreach (var call in _listeners.ToArray()) call(); }
         }
     }
 }

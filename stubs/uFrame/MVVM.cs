@@ -14,9 +14,7 @@ using uFrame.Kernel;
 
 namespace uFrame.MVVM
 {
-    public class ViewModel
-    {
-    }
+    public class ViewModel { }
 
     public class ViewModelCommand
     {
@@ -26,10 +24,7 @@ namespace uFrame.MVVM
     /// <summary>A view model's command: OnNext publishes it, and services handle it with OnEvent.</summary>
     public class Signal<T> where T : ViewModelCommand
     {
-        public void OnNext(T command)
-        {
-            uFrameKernel.EventAggregator.Publish(command);
-        }
+        public void OnNext(T command) => uFrameKernel.EventAggregator.Publish(command);
     }
 
     /// <summary>A property: a subscriber gets the current value at once, then each change.</summary>
@@ -43,10 +38,7 @@ namespace uFrame.MVVM
             set { if (!EqualityComparer<T>.Default.Equals(_value.Value, value)) _value.OnNext(value); }
         }
 
-        public IDisposable Subscribe(IObserver<T> observer)
-        {
-            return _value.Subscribe(observer);
-        }
+        public IDisposable Subscribe(IObserver<T> observer) => _value.Subscribe(observer);
     }
 
     public class ViewBase : uFrameComponent
@@ -54,23 +46,10 @@ namespace uFrame.MVVM
         internal readonly List<IDisposable> Bindings = new List<IDisposable>();
         public ViewModel ViewModelObject { get; set; }
 
-        public virtual Type ViewModelType
-        {
-            get { return typeof(ViewModel); }
-        }
-
-        public virtual string DefaultIdentifier
-        {
-            get { return ViewModelType.Name; }
-        }
-
-        protected virtual void InitializeViewModel(ViewModel model)
-        {
-        }
-
-        public virtual void Bind()
-        {
-        }
+        public virtual Type ViewModelType => typeof(ViewModel);
+        public virtual string DefaultIdentifier => ViewModelType.Name;
+        protected virtual void InitializeViewModel(ViewModel model) { }
+        public virtual void Bind() { }
 
         /// <summary>A view handed no view model creates one of ViewModelType, seeded from the inspector values.</summary>
         internal ViewModel EnsureViewModel()
@@ -104,10 +83,7 @@ namespace uFrame.MVVM
             return view;
         }
 
-        void OnDestroy()
-        {
-            foreach (var binding in Bindings) binding.Dispose();
-        }
+        void OnDestroy() => Bindings.ForEach(binding => binding.Dispose());
     }
 }
 
@@ -121,10 +97,7 @@ namespace uFrame.MVVM.Bindings
             return binding;
         }
 
-        public static IDisposable BindProperty<T>(this ViewBase view, IObservable<T> property, Action<T> changed)
-        {
-            return Keep(view, property.Subscribe(changed));
-        }
+        public static IDisposable BindProperty<T>(this ViewBase view, IObservable<T> property, Action<T> changed) => Keep(view, property.Subscribe(changed));
 
         /// <summary>A click sends a new command whose Sender is the view's view model.</summary>
         public static IDisposable BindButtonToCommand<T>(this ViewBase view, Button button, Signal<T> command) where T : ViewModelCommand, new()
@@ -134,10 +107,7 @@ namespace uFrame.MVVM.Bindings
             return Keep(view, Disposable.Create(() => button.onClick.RemoveListener(click)));
         }
 
-        public static IDisposable DisposeWith(this IDisposable disposable, GameObject gameObject)
-        {
-            return Keep(gameObject.GetComponent<ViewBase>(), disposable);
-        }
+        public static IDisposable DisposeWith(this IDisposable disposable, GameObject gameObject) => Keep(gameObject.GetComponent<ViewBase>(), disposable);
 
         /// <summary>
         /// Keeps one child view a item under parent (the view when null) in step with the collection; with
