@@ -145,8 +145,7 @@ public static class Program
             scene.ScreenDebugLog = Add<Text>("ScreenDebugLog", scene.Log.transform);
             scene.GoToMainScene = Add<Button>("GoToMainScene", scene.transform);
             Add<Button>("NextSubScreen", scene.transform).onClick.AddListener(scene.NextSubScreen);
-            var overlay = Add<OnScreenDebugLog>("OnScreenDebugLog", null);
-            overlay.LogText = Add<Text>("LogText", overlay.transform);
+            Add<Text>("OnScreenDebugLog", null).gameObject.AddComponent<OnScreenDebugLog>();
         };
     }
 }

@@ -9,7 +9,6 @@ namespace MatchThree
     public class OnScreenDebugLog : MonoBehaviour
     {
         public static OnScreenDebugLog Instance;
-        public Text LogText;
 
         void Awake()
         {
@@ -17,11 +16,11 @@ namespace MatchThree
         }
 
         /// <summary>
-        /// Adds the message as a line at the end of the overlay's text.
+        /// Adds the message as a line at the end of the overlay's Text, on the overlay's object.
         /// </summary>
         public static void AddLog(string message)
         {
-            Instance.LogText.text += message + "\n";
+            Instance.GetComponent<Text>().text += message + "\n";
         }
     }
 }

@@ -194,7 +194,7 @@ public class InProcessTests
         uFrameKernel.EventAggregator.Publish(new ScreenDebugLog { Message = "first" });
         uFrameKernel.EventAggregator.Publish(new ScreenDebugLog { Message = "second" });
         Assert.Contains("ScreenDebugLog \"second \\nfirst \\n\"", Player.Screen());
-        Assert.Contains("LogText \"first\\nsecond\\n\"", Player.Screen());
+        Assert.Contains("OnScreenDebugLog \"first\\nsecond\\n\"", Player.Screen());
     }
 
     [Fact]
