@@ -72,18 +72,18 @@ namespace MatchThree
             this.OnEvent<RequestMainMenuScreenCommand>().Where(data => data.ScreenType == typeof(CategorySelectScreenViewModel)).Subscribe(_ =>
             {
                 CategoryGroupSnap.Init();
-            });
+            }).DisposeWith(gameObject);
             this.OnEvent<RequestMainMenuScreenCommand>().Where(data => data.ScreenType == typeof(LevelSelectScreenViewModel)).Subscribe(_ =>
             {
                 LevelPageSnap.Init();
-            });
+            }).DisposeWith(gameObject);
             // Selecting another category resets the level pager to its first page.
             LevelSelectRoot.CurrentCategoryProperty.Subscribe(category => {
                 LevelPageSnap.currentPage = 0;
                 Level_CategoryName.text=category.Descriptor.name;
 
             }
-                );
+                ).DisposeWith(gameObject);
         }
 
         /// <summary>

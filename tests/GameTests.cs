@@ -218,6 +218,10 @@ public class InProcessTests
         Find<Button>(screen, "CategoryView\\(Clone\\)\\s*\\[\\d+\\] TxtCategoryName \"Dust\"").onClick.Invoke();
         Assert.Equal(0, root.LevelPageSnap.currentPage);
         Assert.Equal("Canyon1", root.Level_CategoryName.text);
+        Load("MainMenuScene");
+        root.Category_GroupName.text = "gone";
+        uFrameKernel.EventAggregator.Publish(new RequestMainMenuScreenCommand { ScreenType = typeof(CategorySelectScreenViewModel) });
+        Assert.Equal("gone", root.Category_GroupName.text);
     }
 
     [Fact]
