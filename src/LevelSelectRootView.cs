@@ -17,7 +17,6 @@ using uFrame.MVVM.Bindings;
 using System.Linq;
 using UnityEngine.UI;
 using uFrame.Kernel.Serialization;
-using System.Xml.Serialization;
 
 namespace MatchThree
 {
@@ -106,7 +105,7 @@ namespace MatchThree
             {
                 if (LevelSelectRoot.Pages[page].LevelSlots.Count > 0)
                 {
-                    var fixture = LevelSelectRoot.Pages[page].LevelSlots[0].LevelId;
+                    var firstLevelId = LevelSelectRoot.Pages[page].LevelSlots[0].LevelId;
                 }
 
             }
