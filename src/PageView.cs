@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Security.Cryptography;
 using uFrame.Attributes;
 
 using uFrame.IOC;
@@ -39,9 +38,7 @@ namespace MatchThree
         /// </summary>
         public override ViewBase LevelSlotsCreateView(ViewModel viewModel)
         {
-            var slot = InstantiateView(viewModel) as LevelSlotView;
-            
-            return slot;
+            return InstantiateView(viewModel) as LevelSlotView;
         }
 
         public override void LevelSlotsAdded(ViewBase view)
